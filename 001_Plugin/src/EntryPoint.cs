@@ -1,0 +1,202 @@
+namespace Plugin
+{
+	using System;
+	using System.Collections.Generic;
+	using System.Linq;
+	using System.Runtime.InteropServices;
+	using Awesome.Iiko.ViewSession;
+	using Resto.Front.Api;
+	using Resto.Front.Api.Attributes;
+	using Sentry.Serilog;
+	using Serilog;
+	using Plugin.Extension;
+
+	/// <summary>
+	/// The main entry point for the application.
+	/// </summary>
+	[PluginLicenseModuleId(21016318)]
+	public sealed class EntryPoint : IFrontPlugin
+	{
+		/// <summary>
+		/// Stack of subscriptions registered by the modules, released by Dispose.
+		/// </summary>
+		private readonly Stack<IDisposable> subscriptions;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="EntryPoint"/> class.
+		/// </summary>
+		public EntryPoint()
+		{
+			this.subscriptions = new Stack<IDisposable>();
+
+			try
+			{
+				// The logger and both plugin contexts are set up before the modules run, because
+				// the modules log and use those contexts.
+				this.InitializeComponents();
+
+				ViewSession.Initialize();
+
+				AlroTra.Main.Run(this.subscriptions);
+
+				State.Main.Run(this.subscriptions);
+
+				this.ShowStartInfo();
+			}
+			catch (Exception e)
+			{
+				// A failure stops the remaining startup steps, but the constructor does not throw,
+				// so the plugin still loads in a partial state.
+				PluginContext.Log.Error(e.Message, e);
+			}
+		}
+
+		#region
+
+		private void ShowStartInfo()
+		{
+			try
+			{
+				Log.Warning(
+					"Start project:{ProjectName}, version:{ReleaseVersion}, env:{ReleaseType}",
+					"iiko-alrotra",
+					"0.1.7",
+					"dev");
+			}
+			catch (Exception e)
+			{
+				PluginContext.Log.Error(e.Message, e);
+			}
+		}
+
+		#endregion
+
+		private void InitializeComponents()
+		{
+			InitializeLogger();
+
+			AlroTra.PluginContext.Initialize();
+
+			State.PluginContext.Initialize();
+		}
+
+		#region Logs
+
+		private static void InitializeLogger()
+		{
+			Log.Logger = new LoggerConfiguration()
+				.Enrich.WithProperty("ProjectName", "iiko-alrotra")
+				.Enrich.WithProperty("SourceName", "plugin")
+				.Enrich.WithProperty("ReleaseVersion", "0.1.7")
+				.Enrich.WithProperty("ReleaseType", "dev")
+				.WriteTo.Sentry(
+					item =>
+					{
+						item.Dsn = "https://00000000000000000000000000000000@sentry.example/65";
+						item.SendDefaultPii = true;
+						item.StackTraceMode = Sentry.StackTraceMode.Enhanced;
+						item.MaxBreadcrumbs = 300;
+						item.Environment = "dev";
+						item.Release = "0.1.7";
+						item.MinimumBreadcrumbLevel = Serilog.Events.LogEventLevel.Information;
+						// Warnings and above are sent to Sentry as events. Information and above
+						// are kept only as breadcrumbs.
+						item.MinimumEventLevel = Serilog.Events.LogEventLevel.Warning;
+
+						#region Default tags
+
+						item.DefaultTags.Add("ProjectName", "iiko-alrotra");
+						item.DefaultTags.Add("SourceName", "plugin");
+						item.DefaultTags.Add("ReleaseVersion", "0.1.7");
+						item.DefaultTags.Add("ReleaseType", "dev");
+
+						AddIikoTags(item);
+
+						#endregion
+					})
+				.WriteTo.IikoSink()
+				.CreateLogger();
+		}
+
+		private static void AddIikoTags(SentrySerilogOptions item)
+		{
+			var terminal = PluginContext.Operations.GetHostTerminal();
+			// Each host lookup may return null, which makes the tag value null.
+			item.DefaultTags.Add("TerminalId", terminal?.Id.ToString());
+			item.DefaultTags.Add("TerminalName", terminal?.Name);
+
+			var terminalsGroup = PluginContext.Operations.GetHostTerminalsGroup();
+			item.DefaultTags.Add("TerminalsGroupId", terminalsGroup?.Id.ToString());
+			item.DefaultTags.Add("TerminalsGroupName", terminalsGroup?.Name);
+
+			var restaurant = PluginContext.Operations.GetHostRestaurant();
+			item.DefaultTags.Add("RestaurantName", restaurant?.Name);
+			item.DefaultTags.Add("DepartmentCode", restaurant?.DepartmentCode);
+			item.DefaultTags.Add("CompanyName", restaurant?.CompanyName);
+			item.DefaultTags.Add("DepartmentId", restaurant?.DepartmentId.ToString());
+		}
+
+		#endregion
+
+		/// <inheritdoc />
+		public void Dispose()
+		{
+			try
+			{
+				AlroTra.Main.Stop();
+			}
+			catch (InvalidComObjectException)
+			{
+			}
+			catch (Exception e)
+			{
+				PluginContext.Log.Error(e.Message, e);
+			}
+
+			try
+			{
+				State.Main.Stop();
+			}
+			catch (InvalidComObjectException)
+			{
+			}
+			catch (Exception e)
+			{
+				PluginContext.Log.Error(e.Message, e);
+			}
+
+			while (this.subscriptions.Any())
+			{
+				try
+				{
+					// Pop disposes subscriptions in reverse order of registration, so later
+					// subscriptions are released before the ones they may depend on. A failure in
+					// one is logged and the loop continues.
+					this.subscriptions.Pop().Dispose();
+				}
+				catch (InvalidComObjectException)
+				{
+				}
+				catch (Exception e)
+				{
+					PluginContext.Log.Error(e.Message, e);
+				}
+			}
+
+			try
+			{
+				ViewSession.Shutdown();
+			}
+			catch (Exception e)
+			{
+				PluginContext.Log.Error(e.Message, e);
+			}
+
+			// Serilog is flushed only after every module and subscription has been released, so
+			// their shutdown errors still reach Sentry.
+			Log.CloseAndFlush();
+
+			PluginContext.Log.Info("Plugin stopped.");
+		}
+	}
+}
