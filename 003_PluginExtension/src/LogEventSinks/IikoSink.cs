@@ -21,11 +21,11 @@ namespace Plugin.Extension.LogEventSinks
             // are left out of the host log.
             var message = logEvent.RenderMessage(_formatProvider);
 
-            // Only Error passes its exception on. Fatal, Warning, Debug and Verbose all go to
-            // Warn, and an exception attached at those levels is not passed on.
-            if (logEvent.Level == LogEventLevel.Error && logEvent.Exception != null)
+            // Error and Fatal pass their exception on. Warning, Debug and Verbose all go to Warn,
+            // and an exception attached at those levels is not passed on.
+            if (logEvent.Level >= LogEventLevel.Error && logEvent.Exception != null)
                 PluginContext.Log.Error(message, logEvent.Exception);
-            else if(logEvent.Level == LogEventLevel.Error)
+            else if(logEvent.Level >= LogEventLevel.Error)
                 PluginContext.Log.Error(message);
             else if (logEvent.Level == LogEventLevel.Information)
                 PluginContext.Log.Info(message);

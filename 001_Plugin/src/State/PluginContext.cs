@@ -1,0 +1,9 @@
+namespace Plugin.State
+{
+	public static class PluginContext
+	{
+		public static void Initialize()
+		{
+		}
+	}
+}
