@@ -9,15 +9,18 @@ using Xunit;
 
 namespace Plugin.Tests
 {
-    public sealed class MenuAppConfigTests
+    public sealed class MenuAppConfigTests : IDisposable
     {
+        private readonly string _directory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+
         public MenuAppConfigTests()
         {
-            var directory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(directory);
-            new HostStandIn(TextReader.Null, directory).Install();
+            Directory.CreateDirectory(_directory);
+            new HostStandIn(TextReader.Null, _directory).Install();
             PluginContext.AppCache.Remove("MenuAppConfig");
         }
+
+        public void Dispose() => Directory.Delete(_directory, true);
 
         [Fact]
         public void LoaderLoadsAMissingFileAsEmptyAndLoadsWhatItSaved()
