@@ -19,8 +19,10 @@ public sealed class MenuAppConfigLoader
     /// </summary>
     public MenuAppConfig Load()
     {
-        return File.Exists(FilePath)
-            ? JsonSerializer.Deserialize<MenuAppConfig>(File.ReadAllText(FilePath))
+        var path = FilePath;
+
+        return File.Exists(path)
+            ? JsonSerializer.Deserialize<MenuAppConfig>(File.ReadAllText(path))
             : new MenuAppConfig();
     }
 }
