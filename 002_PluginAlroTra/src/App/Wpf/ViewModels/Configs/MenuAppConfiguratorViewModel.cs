@@ -73,12 +73,12 @@ public sealed partial class MenuAppConfiguratorViewModel : ReactiveObject,
     public ReactiveCommand<Unit, Unit> OpenEditClientSecretCommand { get; }
 
     /// <summary>
-    /// The whole check runs on the window's dispatcher thread, so the token request blocks the UI
-    /// while it runs; Task.Run only keeps the caller from waiting on it.
+    /// The check runs on the window's dispatcher thread, but the token request is awaited on the
+    /// thread pool, so the UI stays responsive and shows the wait overlay meanwhile.
     /// </summary>
     public void CheckAccess()
     {
-        Task.Run(() => _view.Dispatcher.Invoke(() =>
+        Task.Run(() => _view.Dispatcher.Invoke(async () =>
         {
             try
             {
@@ -96,13 +96,13 @@ public sealed partial class MenuAppConfiguratorViewModel : ReactiveObject,
                     config
                 );
 
-                var response = authenticationClient.GetAuthToken(
+                var response = await Task.Run(() => authenticationClient.GetAuthToken(
                     new AuthBody
                     {
                         ClientId = config.ClientId,
                         ClientSecret = config.ClientSecret
                     }
-                );
+                ));
 
                 // Each check sets Fail and returns; only a successful response with status "OK", a
                 // data object and a non-blank token reaches Success.
