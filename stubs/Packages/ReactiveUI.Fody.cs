@@ -1,5 +1,5 @@
 // Stand-in for the ReactiveUI.Fody package, which no registry here serves: the attribute only. The
-// served PropertyChanged.Fody weaves the notifications (see 002_PluginAlroTra/FodyWeavers.xml).
+// served PropertyChanged.Fody weaves the notifications (see Plugin.AlroTra/FodyWeavers.xml).
 using System;
 
 namespace ReactiveUI.Fody.Helpers
