@@ -59,9 +59,9 @@ namespace Plugin
 			{
 				Log.Warning(
 					"Start project:{ProjectName}, version:{ReleaseVersion}, env:{ReleaseType}",
-					"iiko-alrotra",
-					"0.1.7",
-					"dev");
+					Consts.ProjectName,
+					Consts.ReleaseVersion,
+					Consts.ReleaseType);
 			}
 			catch (Exception e)
 			{
@@ -85,10 +85,10 @@ namespace Plugin
 		private static void InitializeLogger()
 		{
 			Log.Logger = new LoggerConfiguration()
-				.Enrich.WithProperty("ProjectName", "iiko-alrotra")
-				.Enrich.WithProperty("SourceName", "plugin")
-				.Enrich.WithProperty("ReleaseVersion", "0.1.7")
-				.Enrich.WithProperty("ReleaseType", "dev")
+				.Enrich.WithProperty("ProjectName", Consts.ProjectName)
+				.Enrich.WithProperty("SourceName", Consts.SourceName)
+				.Enrich.WithProperty("ReleaseVersion", Consts.ReleaseVersion)
+				.Enrich.WithProperty("ReleaseType", Consts.ReleaseType)
 				.WriteTo.Sentry(
 					item =>
 					{
@@ -96,8 +96,8 @@ namespace Plugin
 						item.SendDefaultPii = true;
 						item.StackTraceMode = Sentry.StackTraceMode.Enhanced;
 						item.MaxBreadcrumbs = 300;
-						item.Environment = "dev";
-						item.Release = "0.1.7";
+						item.Environment = Consts.ReleaseType;
+						item.Release = Consts.ReleaseVersion;
 						item.MinimumBreadcrumbLevel = Serilog.Events.LogEventLevel.Information;
 						// Warnings and above are sent to Sentry as events. Information and above
 						// are kept only as breadcrumbs.
@@ -105,10 +105,10 @@ namespace Plugin
 
 						#region Default tags
 
-						item.DefaultTags.Add("ProjectName", "iiko-alrotra");
-						item.DefaultTags.Add("SourceName", "plugin");
-						item.DefaultTags.Add("ReleaseVersion", "0.1.7");
-						item.DefaultTags.Add("ReleaseType", "dev");
+						item.DefaultTags.Add("ProjectName", Consts.ProjectName);
+						item.DefaultTags.Add("SourceName", Consts.SourceName);
+						item.DefaultTags.Add("ReleaseVersion", Consts.ReleaseVersion);
+						item.DefaultTags.Add("ReleaseType", Consts.ReleaseType);
 
 						AddIikoTags(item);
 
