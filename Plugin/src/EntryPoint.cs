@@ -90,27 +90,27 @@ namespace Plugin
 				.Enrich.WithProperty("ReleaseVersion", Consts.ReleaseVersion)
 				.Enrich.WithProperty("ReleaseType", Consts.ReleaseType)
 				.WriteTo.Sentry(
-					item =>
+					options =>
 					{
-						item.Dsn = "https://00000000000000000000000000000000@sentry.example/65";
-						item.SendDefaultPii = true;
-						item.StackTraceMode = Sentry.StackTraceMode.Enhanced;
-						item.MaxBreadcrumbs = 300;
-						item.Environment = Consts.ReleaseType;
-						item.Release = Consts.ReleaseVersion;
-						item.MinimumBreadcrumbLevel = Serilog.Events.LogEventLevel.Information;
+						options.Dsn = "https://00000000000000000000000000000000@sentry.example/65";
+						options.SendDefaultPii = true;
+						options.StackTraceMode = Sentry.StackTraceMode.Enhanced;
+						options.MaxBreadcrumbs = 300;
+						options.Environment = Consts.ReleaseType;
+						options.Release = Consts.ReleaseVersion;
+						options.MinimumBreadcrumbLevel = Serilog.Events.LogEventLevel.Information;
 						// Warnings and above are sent to Sentry as events. Information and above
 						// are kept only as breadcrumbs.
-						item.MinimumEventLevel = Serilog.Events.LogEventLevel.Warning;
+						options.MinimumEventLevel = Serilog.Events.LogEventLevel.Warning;
 
 						#region Default tags
 
-						item.DefaultTags.Add("ProjectName", Consts.ProjectName);
-						item.DefaultTags.Add("SourceName", Consts.SourceName);
-						item.DefaultTags.Add("ReleaseVersion", Consts.ReleaseVersion);
-						item.DefaultTags.Add("ReleaseType", Consts.ReleaseType);
+						options.DefaultTags.Add("ProjectName", Consts.ProjectName);
+						options.DefaultTags.Add("SourceName", Consts.SourceName);
+						options.DefaultTags.Add("ReleaseVersion", Consts.ReleaseVersion);
+						options.DefaultTags.Add("ReleaseType", Consts.ReleaseType);
 
-						AddIikoTags(item);
+						AddIikoTags(options);
 
 						#endregion
 					})
@@ -118,22 +118,22 @@ namespace Plugin
 				.CreateLogger();
 		}
 
-		private static void AddIikoTags(SentrySerilogOptions item)
+		private static void AddIikoTags(SentrySerilogOptions options)
 		{
 			var terminal = PluginContext.Operations.GetHostTerminal();
 			// Each host lookup may return null, which makes the tag value null.
-			item.DefaultTags.Add("TerminalId", terminal?.Id.ToString());
-			item.DefaultTags.Add("TerminalName", terminal?.Name);
+			options.DefaultTags.Add("TerminalId", terminal?.Id.ToString());
+			options.DefaultTags.Add("TerminalName", terminal?.Name);
 
 			var terminalsGroup = PluginContext.Operations.GetHostTerminalsGroup();
-			item.DefaultTags.Add("TerminalsGroupId", terminalsGroup?.Id.ToString());
-			item.DefaultTags.Add("TerminalsGroupName", terminalsGroup?.Name);
+			options.DefaultTags.Add("TerminalsGroupId", terminalsGroup?.Id.ToString());
+			options.DefaultTags.Add("TerminalsGroupName", terminalsGroup?.Name);
 
 			var restaurant = PluginContext.Operations.GetHostRestaurant();
-			item.DefaultTags.Add("RestaurantName", restaurant?.Name);
-			item.DefaultTags.Add("DepartmentCode", restaurant?.DepartmentCode);
-			item.DefaultTags.Add("CompanyName", restaurant?.CompanyName);
-			item.DefaultTags.Add("DepartmentId", restaurant?.DepartmentId.ToString());
+			options.DefaultTags.Add("RestaurantName", restaurant?.Name);
+			options.DefaultTags.Add("DepartmentCode", restaurant?.DepartmentCode);
+			options.DefaultTags.Add("CompanyName", restaurant?.CompanyName);
+			options.DefaultTags.Add("DepartmentId", restaurant?.DepartmentId.ToString());
 		}
 
 		#endregion
