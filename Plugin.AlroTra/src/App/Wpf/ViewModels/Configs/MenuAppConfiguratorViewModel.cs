@@ -16,7 +16,6 @@ using System.Reactive;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
-using Enum = System.Enum;
 using Plugin.AlroTra.App.Wpf.Views.Configs;
 using Plugin.AlroTra.App.Wpf.ValidationRules;
 using System;
@@ -83,9 +82,6 @@ public sealed partial class MenuAppConfiguratorViewModel : ReactiveObject,
             try
             {
                 IsWait = true;
-
-                // Generated but unused below.
-                var cid = Guid.NewGuid().ToString();
 
                 // Snapshot taken once so the client and the auth body use the same values.
                 var config = Config;
